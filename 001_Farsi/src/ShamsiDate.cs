@@ -272,7 +272,7 @@ namespace Farsi
             string[] tmpArr = inpStr.Split('/');
             if (tmpArr.Length != 3)	//less or more of 3 element
                 return false;
-            else if (tmpArr[0].Length == 2 && tmpArr[0].Length == 4)
+            else if (tmpArr[0].Length != 2 && tmpArr[0].Length != 4)
                 return false;
             else
             {
@@ -305,8 +305,7 @@ namespace Farsi
                     {
                         return false;	//This year is not valid integer (for example 972abc)
                     }
-                    // A four-digit year must fall in 1360 to 1400 inclusive. Other lengths also
-                    // reach this branch and are range-checked the same way.
+                    // A four-digit year must fall in 1360 to 1400 inclusive.
                     if (num < 1360 || num > 1400)		//year is not in range
                         return false;
                 }
