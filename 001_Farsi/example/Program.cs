@@ -6,20 +6,15 @@ using Farsi;
 Console.WriteLine("Today: " + ShamsiDate.NowDate() + " " + ShamsiDate.NowTime());
 foreach (string arg in args)
 {
-    string solar = arg;
-    string[] parts = arg.Split('/');
+    string date = arg;
+    bool solar = ShamsiDate.IsForMatDate(ref date);
+    string[] parts = date.Split('/');
     uint year = 0, month = 0, day = 0;
-    if (ShamsiDate.IsForMatDate(ref solar))
-    {
-        parts = solar.Split('/');
-        year = uint.Parse(parts[0]); month = uint.Parse(parts[1]); day = uint.Parse(parts[2]);
-        if (ShamsiDate.SolarToGregorian(ref year, ref month, ref day))
-            Console.WriteLine(arg + ": solar " + solar + " is Gregorian " + ShamsiDate.FormatDate((int)year, (int)month, (int)day));
-        else
-            Console.WriteLine(arg + ": not a date");
-    }
-    else if (parts.Length == 3 && uint.TryParse(parts[0], out year) && uint.TryParse(parts[1], out month)
-        && uint.TryParse(parts[2], out day) && ShamsiDate.GregorianToSolar(ref year, ref month, ref day))
+    bool parsed = parts.Length == 3 && uint.TryParse(parts[0], out year) && uint.TryParse(parts[1], out month)
+        && uint.TryParse(parts[2], out day);
+    if (solar && ShamsiDate.SolarToGregorian(ref year, ref month, ref day))
+        Console.WriteLine(arg + ": solar " + date + " is Gregorian " + ShamsiDate.FormatDate((int)year, (int)month, (int)day));
+    else if (!solar && parsed && ShamsiDate.GregorianToSolar(ref year, ref month, ref day))
         Console.WriteLine(arg + ": Gregorian, solar " + ShamsiDate.FormatDate((int)year, (int)month, (int)day)
             + " (" + ShamsiDate.GetMonthName((int)month) + "), " + ShamsiDate.FormatDateSlashless((int)year, (int)month, (int)day));
     else
