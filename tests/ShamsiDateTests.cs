@@ -48,6 +48,10 @@ public class ShamsiDateTests
         string input = "1385 / 3 / 7";
         Assert.True(ShamsiDate.IsForMatDate(ref input));
         Assert.Equal("1385/03/07", input);
+
+        input = "85/3/7";
+        Assert.True(ShamsiDate.IsForMatDate(ref input));
+        Assert.Equal("1385/03/07", input);
     }
 
     [Theory]

@@ -291,9 +291,8 @@ namespace Farsi
                     if (num < 60)				//year is too low < 1360
                         return false;
 
-                    // The century prefix comes from the first two digits of the current solar
-                    // year, e.g. "13" + "85" = "1385".
-                    tmpArr[0] = ShamsiDate.NowYear().Substring(0, 2) + tmpArr[0];
+                    // Years 60 to 99 stand for 1360 to 1399, e.g. "13" + "85" = "1385".
+                    tmpArr[0] = "13" + tmpArr[0];
                 }
                 else	//year like 1385
                 {
