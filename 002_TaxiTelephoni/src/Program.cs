@@ -82,11 +82,8 @@ namespace Taxi_Telephoni
         static void ShowCustomer(int id)
         {
             moshtarak customer = new moshtarak { id = id };
-            try
-            {
-                customer.showone();
-            }
-            catch (IndexOutOfRangeException) when (customer.rowcount == 0)
+            customer.showone();
+            if (customer.rowcount == 0)
             {
                 Console.WriteLine("No customer has ID " + id + ".");
                 return;

@@ -77,7 +77,10 @@ namespace Taxi_Telephoni
             DataTable dt = dbc.Select(strct, parameters);
             dbc.Disconnect();
             // Only the first row fills the fields, and NULL columns come back as empty strings.
+            // With no row, rowcount is 0 and the fields stay as they were.
             rowcount = dt.Rows.Count;
+            if (rowcount == 0)
+                return;
             fname = dt.Rows[0]["moshtarak_fname"].ToString();
             lname = dt.Rows[0]["moshtarak_lname"].ToString();
             tel = long.Parse(dt.Rows[0]["moshtarak_tel"].ToString());
