@@ -38,6 +38,7 @@ public class ShamsiDateTests
     public void NowDate_and_NowTime_give_today_in_solar()
     {
         Assert.Equal(ShamsiDate.MiladiToShamsi(DateTime.Now), ShamsiDate.NowDate());
+        Assert.Equal(ShamsiDate.NowDate(), ShamsiDate.NowYear() + "/" + ShamsiDate.NowMounth() + "/" + ShamsiDate.NowDay());
         Assert.Matches(@"^\d{4}/\d{2}/\d{2}$", ShamsiDate.NowDate());
         Assert.Matches(@"^([01]\d|2[0-3]):[0-5]\d$", ShamsiDate.NowTime());
     }

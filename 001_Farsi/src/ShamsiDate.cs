@@ -390,7 +390,8 @@ namespace Farsi
 
         public static string NowDate()
         {
-            return ShamsiDate.NowYear() + "/" + ShamsiDate.NowMounth() + "/" + ShamsiDate.NowDay();
+            // One clock read, so year, month and day belong to the same moment.
+            return MiladiToShamsi(DateTime.Now);
         }
 
         public static string MiladiToShamsi(DateTime InDate)
@@ -422,6 +423,6 @@ namespace Farsi
         /// <summary>
         /// Hours and minutes are zero-padded to two digits in 24-hour form.
         /// </summary>
-        public static string NowTime() { return DateTime.Now.Hour.ToString("00") + ":" + DateTime.Now.Minute.ToString("00"); }
+        public static string NowTime() { DateTime now = DateTime.Now; return now.Hour.ToString("00") + ":" + now.Minute.ToString("00"); }
     }
 }

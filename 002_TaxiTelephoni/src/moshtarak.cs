@@ -42,8 +42,8 @@ namespace Taxi_Telephoni
                 new SqlParameter("@address", (object)address ?? DBNull.Value)
             };
             dbc.Connect();
-            dbc.DoCommand(strct, parameters);
-            dbc.Disconnect();
+            try { dbc.DoCommand(strct, parameters); }
+            finally { dbc.Disconnect(); }
         }
         public void Edit()
         {
@@ -58,16 +58,16 @@ namespace Taxi_Telephoni
                 new SqlParameter("@id", id)
             };
             dbc.Connect();
-            dbc.DoCommand(strct, parameters);
-            dbc.Disconnect();
+            try { dbc.DoCommand(strct, parameters); }
+            finally { dbc.Disconnect(); }
         }
         public void Delete()
         {
             String strct = "DELETE FROM moshtarak WHERE moshtarak_id = @id";
             SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@id", id) };
             dbc.Connect();
-            dbc.DoCommand(strct, parameters);
-            dbc.Disconnect();
+            try { dbc.DoCommand(strct, parameters); }
+            finally { dbc.Disconnect(); }
         }
         public void showone()
         {
