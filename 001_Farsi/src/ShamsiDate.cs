@@ -39,13 +39,10 @@ namespace Farsi
 
         private static bool IsLeapYear(TDateKind DateKind, uint Year)
         {
-            bool tmp;
             if (DateKind == TDateKind.dkSolar)
-                tmp = ((Year + 38) * 31 % 128) <= 30;
+                return ((Year + 38) * 31 % 128) <= 30;
             else
-                tmp = ((Year % 4) == 0 && (Year % 100 != 0 || Year % 400 == 0));
-
-            return tmp;
+                return ((Year % 4) == 0 && (Year % 100 != 0 || Year % 400 == 0));
         }
 
         private static uint DaysOfMonth(TDateKind DateKind, uint Year, uint Month)
@@ -68,9 +65,7 @@ namespace Farsi
         {
             // Month 0 or Day 0 fails here. Negative ints cast to uint wrap to huge values and fail
             // too.
-            bool tmp = (Year != 0 && Month >= 1 && Month <= 12 && Day >= 1 && !(Day > DaysOfMonth(DateKind, Year, Month)));
-
-            return tmp;
+            return (Year != 0 && Month >= 1 && Month <= 12 && Day >= 1 && !(Day > DaysOfMonth(DateKind, Year, Month)));
         }
 
         private static uint DaysToDate(TDateKind DateKind, uint Year, uint Month, uint Day)
@@ -100,7 +95,6 @@ namespace Farsi
         private static bool DateOfDay(TDateKind DateKind, uint Days, uint Year, ref uint Month, ref uint Day)
         {
             uint addDay = 0;
-            bool tmp;
 
             // Month and Day are zeroed first, so if no month matches (Days of 0 or past the year's
             // end), validation fails on Day 0.
@@ -123,9 +117,7 @@ namespace Farsi
                 }
             }
 
-            tmp = IsDateValid(DateKind, Year, Month, Day);
-
-            return tmp;
+            return IsDateValid(DateKind, Year, Month, Day);
         }
 
         /// <summary>
@@ -135,7 +127,7 @@ namespace Farsi
         public static bool GregorianToSolar(ref uint Year, ref uint Month, ref uint Day)
         {
             uint leap, Days;
-            bool remedy, tmp;
+            bool remedy;
 
             // On an invalid input the ref arguments are returned unchanged. Only a failure inside
             // DateOfDay leaves Month and Day at 0.
@@ -164,12 +156,10 @@ namespace Farsi
                     Year += 1;
                     Days -= 365 + leap;
                 }
-                tmp = DateOfDay(TDateKind.dkSolar, Days, Year, ref Month, ref Day);
+                return DateOfDay(TDateKind.dkSolar, Days, Year, ref Month, ref Day);
             }
             else
-                tmp = false;
-
-            return tmp;
+                return false;
         }
 
         /// <summary>
@@ -179,7 +169,7 @@ namespace Farsi
         public static bool SolarToGregorian(ref uint Year, ref uint Month, ref uint Day)
         {
             uint leap, Days;
-            bool remedy, tmp;
+            bool remedy;
 
             if (IsDateValid(TDateKind.dkSolar, Year, Month, Day))
             {
@@ -203,12 +193,10 @@ namespace Farsi
                     Days -= 365 + leap;
                 }
 
-                tmp = DateOfDay(TDateKind.dkGregorian, Days, Year, ref Month, ref Day);
+                return DateOfDay(TDateKind.dkGregorian, Days, Year, ref Month, ref Day);
             }
             else
-                tmp = false;
-
-            return tmp;
+                return false;
         }
 
         /// <summary>
@@ -266,9 +254,8 @@ namespace Farsi
         public static bool IsForMatDate(ref string Input)
         {
             int num = 0;
-            string inpStr = Input;
             // All spaces are removed, so "1385 / 3 / 7" is accepted.
-            inpStr = inpStr.Replace(" ", "");
+            string inpStr = Input.Replace(" ", "");
             string[] tmpArr = inpStr.Split('/');
             if (tmpArr.Length != 3)	//less or more of 3 element
                 return false;
