@@ -27,8 +27,7 @@ namespace Taxi_Telephoni
         /// </summary>
         public void Connect()
         {
-            string ConnectionString = @"Data Source=.\SQLEXPRESS;AttachDbFilename=|DataDirectory|DBTaxiTel.mdf;Integrated Security=True;User Instance=True";
-            con.ConnectionString = ConnectionString;
+            con.ConnectionString = @"Data Source=.\SQLEXPRESS;AttachDbFilename=|DataDirectory|DBTaxiTel.mdf;Integrated Security=True;User Instance=True";
             con.Open();
         }
         public void Disconnect()

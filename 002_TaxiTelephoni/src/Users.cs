@@ -36,8 +36,7 @@ namespace Taxi_Telephoni {
 
             dbc.Connect();
 
-            DataTable dt = new DataTable();
-            dt = dbc.Select(sql);
+            DataTable dt = dbc.Select(sql);
 
             dbc.Disconnect();
 
@@ -57,8 +56,7 @@ namespace Taxi_Telephoni {
             string sql = "SELECT * FROM users";
 
             dbc.Connect();
-            DataTable dt = new DataTable();
-            dt = dbc.Select(sql);
+            DataTable dt = dbc.Select(sql);
             dbc.Disconnect();
 
             return dt;
@@ -71,8 +69,7 @@ namespace Taxi_Telephoni {
             sql = string.Format(sql, Escape(username));
 
             dbc.Connect();
-            DataTable dt = new DataTable();
-            dt = dbc.Select(sql);
+            DataTable dt = dbc.Select(sql);
             dbc.Disconnect();
 
 

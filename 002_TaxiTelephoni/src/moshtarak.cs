@@ -23,8 +23,7 @@ namespace Taxi_Telephoni
         {
             String strct = "SELECT * FROM moshtarak";
             dbc.Connect();
-            DataTable dt = new DataTable();
-            dt = dbc.Select(strct);
+            DataTable dt = dbc.Select(strct);
             dbc.Disconnect();
             return dt;
         }
